@@ -58,15 +58,11 @@ namespace IcapClientWinforms {
             string strLogPath = Path.GetFullPath("Dumps");
             if (!Directory.Exists(strLogPath)) { Directory.CreateDirectory(strLogPath); }
             // The long date and time strings can hold colons, which Windows forbids in file names,
-            // so both paths are rewritten below. Hyphens are replaced too, so each name uses one
+            // so both file names, not their folder, are rewritten. Hyphens are replaced too, so each name uses one
             // separator style. One pair of dump files is made per form instance, and every later
             // append goes to it.
-            strResponseFilePath = Path.Combine(strLogPath, $"resp_dump_{DateTime.Now.ToLongDateString()}_{DateTime.Now.ToLongTimeString()}.txt");
-            strRequestFilePath = Path.Combine(strLogPath, $"req_dump_{DateTime.Now.ToLongDateString()}_{DateTime.Now.ToLongTimeString()}.txt");
-            // The replacement runs over the whole combined path. A colon or hyphen in the folder
-            // part, not only in the file name, becomes "_" as well.
-            strResponseFilePath = strResponseFilePath.Replace(":", "_").Replace("-", "_");
-            strRequestFilePath = strRequestFilePath.Replace(":", "_").Replace("-", "_");
+            strResponseFilePath = Path.Combine(strLogPath, $"resp_dump_{DateTime.Now.ToLongDateString()}_{DateTime.Now.ToLongTimeString()}.txt".Replace(":", "_").Replace("-", "_"));
+            strRequestFilePath = Path.Combine(strLogPath, $"req_dump_{DateTime.Now.ToLongDateString()}_{DateTime.Now.ToLongTimeString()}.txt".Replace(":", "_").Replace("-", "_"));
         }
 
         private void buttonReset_Click(object sender, EventArgs e) {
