@@ -276,7 +276,9 @@ namespace IcapClientWinforms {
                     // set, so the next send reuses that same object instead of retrying.
                     if (bConnected) {
                         string strOptionsResponse = icapConnection.fnGetServerOptions();
-                        textBoxRequest.Text += $"{DateTime.Now.ToLongTimeString()} -- {icapConnection.strOptionsRequestPayload}";
+                        string strRequestText = $"{DateTime.Now.ToLongTimeString()} -- {icapConnection.strOptionsRequestPayload}";
+                        textBoxRequest.Text += strRequestText;
+                        File.AppendAllText(strRequestFilePath, strRequestText);
                         if (!string.IsNullOrEmpty(strOptionsResponse)) {
                             strMessage = $"{DateTime.Now.ToLongTimeString()} -- {strOptionsResponse}{Environment.NewLine}{Environment.NewLine}";
                             textBoxResponse.Text += strMessage;
