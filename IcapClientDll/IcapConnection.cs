@@ -93,8 +93,8 @@ namespace IcapClientDll {
         /// Sends a request, with the body chunked when there is one, and reads its answer.
         /// </summary>
         IcapResponse fnSend(string strPayload, byte[] bytesBody, string strFilePath) {
-            // c-icap closes the connection after an error answer and after idle time: a socket
-            // that reads as ready with nothing to read has been closed by the server.
+            // c-icap closes the connection after idle time: a socket that reads as ready with
+            // nothing to read has been closed by the server.
             if (tcpClient == null || !tcpClient.Connected || (tcpClient.Client.Poll(0, SelectMode.SelectRead) && tcpClient.Client.Available == 0)) {
                 Dispose();
                 tcpClient = new TcpClient();
@@ -136,6 +136,8 @@ namespace IcapClientDll {
                 // The server answered before it read the whole request (c-icap's 400 to FILEMOD)
                 // and closed the connection: the answer is what counts.
             }
+            // The server may not have closed yet when the next request would be sent.
+            if (Regex.IsMatch(strIcapHeaders, @"^Connection:\s*close", RegexOptions.Multiline | RegexOptions.IgnoreCase)) { Dispose(); }
             return new IcapResponse(strFilePath, strPayload, strIcapHeaders, strHttpHeaders, lBodyLength);
         }
 
