@@ -58,7 +58,7 @@ namespace IcapClientWinforms {
             string strLogPath = Path.GetFullPath("Dumps");
             if (!Directory.Exists(strLogPath)) { Directory.CreateDirectory(strLogPath); }
             // The long date and time strings can hold colons, which Windows forbids in file names,
-            // so both file names, not their folder, are rewritten. Hyphens are replaced too, so each name uses one
+            // so both names are rewritten below. Hyphens are replaced too, so each name uses one
             // separator style. One pair of dump files is made per form instance, and every later
             // append goes to it.
             strResponseFilePath = Path.Combine(strLogPath, $"resp_dump_{DateTime.Now.ToLongDateString()}_{DateTime.Now.ToLongTimeString()}.txt".Replace(":", "_").Replace("-", "_"));
