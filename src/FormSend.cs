@@ -1000,7 +1000,7 @@ namespace IcapClientWinforms {
             this.Name = "FormSend";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Quatefen ICAP Client Utility";
-            this.WindowState = System.Windows.Forms.FormWindowState.Minimized;
+            this.WindowState = System.Windows.Forms.FormWindowState.Normal;
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormSend_FormClosing);
             this.Load += new System.EventHandler(this.FormSend_Load);
             this.panelButton.ResumeLayout(false);
