@@ -104,6 +104,7 @@ namespace IcapClientWinforms {
                 buttonConnect.Enabled = false;
                 Cursor = Cursors.WaitCursor;
                 groupBoxInput.Enabled = false;
+                icapConnection?.Dispose();
                 // The port text can only hold up to five digits, because of MaxLength and the
                 // KeyPress filter. So Convert.ToInt32 cannot overflow here. A value above the
                 // valid port range still reaches the connection as-is.
