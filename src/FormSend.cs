@@ -244,16 +244,16 @@ namespace IcapClientWinforms {
                     string strMessage = $"{DateTime.Now.ToLongTimeString()} -- Getting ICAP Server Options.{Environment.NewLine}";
                     textBoxResponse.Text += strMessage;
                     File.AppendAllText(strResponseFilePath, strMessage);
-                    // This stays true when a connection already exists, so a reused connection is
-                    // assumed usable without checking IsConnected.
+                    // This stays true when a connected one already exists, which is reused.
                     bool bConnected = true;
-                    // A connection is created here only when none exists yet. Once one is set,
-                    // later sends reuse it even if host, port or service were edited since. Only
-                    // the Connect button builds a new one from the current fields.
-                    if (icapConnection == null) {
+                    // A connection is created here only when none exists yet or the last one
+                    // failed. Once one is connected, later sends reuse it even if host, port or
+                    // service were edited since. Only Connect builds a new one from the fields.
+                    if (icapConnection == null || !icapConnection.IsConnected) {
                         strMessage = $"{DateTime.Now.ToLongTimeString()} -- Connecting to Server with hostname - {textBoxHostname.Text} on port number - {textBoxPort.Text}.....{Environment.NewLine}";
                         textBoxResponse.Text += strMessage;
                         File.AppendAllText(strResponseFilePath, strMessage);
+                        icapConnection?.Dispose();
                         icapConnection = new IcapConnection(textBoxHostname.Text, Convert.ToInt32(textBoxPort.Text), textBoxServiceName.Text, comboBoxMethod.SelectedText, -1);
                         string strRequestText = DateTime.Now.ToLongTimeString() + " -- " + icapConnection.strOptionsRequestPayload;
                         textBoxRequest.Text += strRequestText;
@@ -273,8 +273,8 @@ namespace IcapClientWinforms {
                             }
                         }
                     }
-                    // When a fresh connection failed, the send is skipped. icapConnection stays
-                    // set, so the next send reuses that same object instead of retrying.
+                    // When a fresh connection failed, the send is skipped; the next send tries a
+                    // new one.
                     if (bConnected) {
                         string strOptionsResponse = icapConnection.fnGetServerOptions();
                         string strRequestText = $"{DateTime.Now.ToLongTimeString()} -- {icapConnection.strOptionsRequestPayload}";
@@ -325,10 +325,11 @@ namespace IcapClientWinforms {
                     textBoxResponse.Text += strMessage;
                     File.AppendAllText(strResponseFilePath, strMessage);
                     bool bConnected = true;
-                    if (icapConnection == null) {
+                    if (icapConnection == null || !icapConnection.IsConnected) {
                         strMessage = $"{DateTime.Now.ToLongTimeString()} -- Connecting to Server with hostname - {textBoxHostname.Text} on port number - {textBoxPort.Text}.....{Environment.NewLine}";
                         textBoxResponse.Text += strMessage;
                         File.AppendAllText(strResponseFilePath, strMessage);
+                        icapConnection?.Dispose();
                         icapConnection = new IcapConnection(textBoxHostname.Text, Convert.ToInt32(textBoxPort.Text), textBoxServiceName.Text, comboBoxMethod.SelectedText, -1);
                         string strRequestText = DateTime.Now.ToLongTimeString() + " -- " + icapConnection.strOptionsRequestPayload;
                         textBoxRequest.Text += strRequestText;
@@ -394,10 +395,11 @@ namespace IcapClientWinforms {
                     textBoxResponse.Text += strMessage;
                     File.AppendAllText(strResponseFilePath, strMessage);
                     bool bConnected = true;
-                    if (icapConnection == null) {
+                    if (icapConnection == null || !icapConnection.IsConnected) {
                         strMessage = $"{DateTime.Now.ToLongTimeString()} -- Connecting to Server with hostname - {textBoxHostname.Text} on port number - {textBoxPort.Text}.....{Environment.NewLine}";
                         textBoxResponse.Text += strMessage;
                         File.AppendAllText(strResponseFilePath, strMessage);
+                        icapConnection?.Dispose();
                         icapConnection = new IcapConnection(textBoxHostname.Text, Convert.ToInt32(textBoxPort.Text), textBoxServiceName.Text, comboBoxMethod.SelectedText, -1);
                         string strRequestText = DateTime.Now.ToLongTimeString() + " -- " + icapConnection.strOptionsRequestPayload;
                         textBoxRequest.Text += strRequestText;
@@ -461,10 +463,11 @@ namespace IcapClientWinforms {
                     textBoxResponse.Text += strMessage;
                     File.AppendAllText(strResponseFilePath, strMessage);
                     bool bConnected = true;
-                    if (icapConnection == null) {
+                    if (icapConnection == null || !icapConnection.IsConnected) {
                         strMessage = $"{DateTime.Now.ToLongTimeString()} -- Connecting to Server with hostname - {textBoxHostname.Text} on port number - {textBoxPort.Text}.....{Environment.NewLine}";
                         textBoxResponse.Text += strMessage;
                         File.AppendAllText(strResponseFilePath, strMessage);
+                        icapConnection?.Dispose();
                         icapConnection = new IcapConnection(textBoxHostname.Text, Convert.ToInt32(textBoxPort.Text), textBoxServiceName.Text, comboBoxMethod.SelectedText, -1);
                         string strRequestText = DateTime.Now.ToLongTimeString() + " -- " + icapConnection.strOptionsRequestPayload;
                         textBoxRequest.Text += strRequestText;
