@@ -582,7 +582,7 @@ namespace IcapClientWinforms {
             } catch (Exception) { }
         }
 
-        private void textBoxHostname_Leave(object sender, EventArgs e) {
+        private void textBox_Leave(object sender, EventArgs e) {
             try {
                 // This one handler is shared by hostname, port, service and preview size. Any
                 // TextBox it is attached to gets its text trimmed when focus leaves.
@@ -857,7 +857,7 @@ namespace IcapClientWinforms {
             this.textBoxPreviewSize.TabIndex = 20;
             this.textBoxPreviewSize.Tag = "1024";
             this.textBoxPreviewSize.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_KeyPress);
-            this.textBoxPreviewSize.Leave += new System.EventHandler(this.textBoxHostname_Leave);
+            this.textBoxPreviewSize.Leave += new System.EventHandler(this.textBox_Leave);
             // 
             // labelPreviewSize
             // 
@@ -909,7 +909,7 @@ namespace IcapClientWinforms {
             this.textBoxServiceName.Size = new System.Drawing.Size(589, 22);
             this.textBoxServiceName.TabIndex = 16;
             this.textBoxServiceName.TextChanged += new System.EventHandler(this.textBox_TextChanged);
-            this.textBoxServiceName.Leave += new System.EventHandler(this.textBoxHostname_Leave);
+            this.textBoxServiceName.Leave += new System.EventHandler(this.textBox_Leave);
             // 
             // labelServiceName
             // 
@@ -934,7 +934,7 @@ namespace IcapClientWinforms {
             this.textBoxPort.Tag = "1344";
             this.textBoxPort.TextChanged += new System.EventHandler(this.textBox_TextChanged);
             this.textBoxPort.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_KeyPress);
-            this.textBoxPort.Leave += new System.EventHandler(this.textBoxHostname_Leave);
+            this.textBoxPort.Leave += new System.EventHandler(this.textBox_Leave);
             // 
             // labelPort
             // 
@@ -958,7 +958,7 @@ namespace IcapClientWinforms {
             this.textBoxHostname.Size = new System.Drawing.Size(319, 22);
             this.textBoxHostname.TabIndex = 12;
             this.textBoxHostname.TextChanged += new System.EventHandler(this.textBox_TextChanged);
-            this.textBoxHostname.Leave += new System.EventHandler(this.textBoxHostname_Leave);
+            this.textBoxHostname.Leave += new System.EventHandler(this.textBox_Leave);
             // 
             // labelHostname
             // 
